@@ -412,6 +412,7 @@ namespace DisplayDemo
 				displayUserName.Disconnect();
 
                 this.MaximizeBox = true;
+                this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
 
                 if (bDisplayInfo)
                 {
@@ -424,7 +425,6 @@ namespace DisplayDemo
                         this.Height = iBeforePanelHeight;
                         iBeforePanelWidth = 0;
                     }
-                    this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
                 }
                 else
                 {
@@ -759,9 +759,7 @@ namespace DisplayDemo
                             break;
                     }
                     break;
-                // This handler reacts only to the name "UpdateSpeeds", so a change raised with any
-                // other name leaves these buttons as they are.
-                case "UpdateSpeeds":
+                case "UpdateSpeed":
                     switch (displayStandard.UpdateSpeed)
                     {
 #pragma warning disable 612
