@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
 using System.Drawing;
 using System.Linq;
@@ -28,21 +29,32 @@ public class JobTests : IDisposable
         Func<string, object> field = name => typeof(DisplayDemo.DisplayDemo).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         bool splashShown = false;
         string[] tabs = null;
-        EventHandler idle = null;
-        idle = (sender, e) =>
+        Stopwatch watch = Stopwatch.StartNew();
+        EventHandler idle = (sender, e) =>
         {
             Form splash = (Form)field("splashForm");
             splashShown |= splash != null && splash.Visible && splash.Size == splash.Controls[0].Size;
             Form main = ((ApplicationContext)field("context")).MainForm;
-            if (main != null && splash == null)
+            if (main != null && splash == null && tabs == null)
             {
-                Application.Idle -= idle;
                 tabs = Ui.Get<TabControl>(main, "tabControl").TabPages.Cast<TabPage>().Select(page => page.Text).ToArray();
                 Ui.Get<Button>(main, "cmdClose").PerformClick();
             }
+            else if (watch.Elapsed.TotalSeconds > 60)
+            {
+                Application.ExitThread();
+            }
         };
         Application.Idle += idle;
-        typeof(DisplayDemo.DisplayDemo).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
+        try
+        {
+            typeof(DisplayDemo.DisplayDemo).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
+        }
+        finally
+        {
+            Application.Idle -= idle;
+        }
+        Assert.InRange(watch.Elapsed.TotalSeconds, 0, 60);
         Assert.True(splashShown);
         Assert.Equal(new[] { "Standard Display", "Connection", "Drag Drop", "Panel" }, tabs);
     }
@@ -105,6 +117,8 @@ public class JobTests : IDisposable
         Assert.True(F<RadioButton>("optDownOrientation").Checked);
         Assert.True(F<RadioButton>("optSlowUpdateSpeed").Checked);
         Assert.Equal("Volts", display.SourceChannel.Name);
+        properties["Source"].SetValue(display, "Nothing");
+        Assert.Equal("", display.Text);
     }
 
     [Fact]
