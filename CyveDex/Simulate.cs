@@ -5,27 +5,19 @@ namespace CyveDex.Servers.Simulate
 {
     internal static class Clock
     {
-        private static readonly Random random = new Random();
-
         /// <summary>How far through its period, from 0 to 1, a wave is now.</summary>
         public static double Cycle(double period, double phase)
         {
             double cycles = (DateTime.Now.Ticks / (double)TimeSpan.TicksPerSecond + phase) / period;
             return cycles - Math.Floor(cycles);
         }
-
-        public static double Random()
-        {
-            lock (random)
-            {
-                return random.NextDouble();
-            }
-        }
     }
 
     public class Noise : NumericChannel
     {
-        public override double Number => Minimum + (Maximum - Minimum) * Clock.Random();
+        private static readonly Random random = new Random();
+
+        public override double Number => Minimum + (Maximum - Minimum) * random.NextDouble();
     }
 
     public class SineWave : NumericChannel
