@@ -41,7 +41,12 @@ public class ChannelTests
         };
         foreach (var channel in channels)
         {
-            double[] values = Enumerable.Range(0, 20000).Select(i => channel.Number).ToArray();
+            // Sampled for ten periods, however fast the machine.
+            var values = new System.Collections.Generic.List<double>();
+            for (var watch = System.Diagnostics.Stopwatch.StartNew(); watch.ElapsedMilliseconds < 20;)
+            {
+                values.Add(channel.Number);
+            }
             Assert.All(values, value => Assert.InRange(value, channel.Minimum, channel.Maximum));
             Assert.True(values.Max() - values.Min() > 0.9 * (channel.Maximum - channel.Minimum), channel.GetType().Name);
         }
