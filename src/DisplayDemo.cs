@@ -863,6 +863,7 @@ namespace DisplayDemo
             infoFrm.Title = "View Code";
             infoFrm.LoadHTMLDoc(System.Windows.Forms.Application.StartupPath + "\\InputDisplayCode.htm");
             infoFrm.ShowDialog(this);
+            infoFrm.Dispose();
         }
 
         #endregion  //Event handlers
