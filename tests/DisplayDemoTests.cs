@@ -10,12 +10,12 @@ using System.Windows.Forms;
 using CyveDex.Controls;
 using Xunit;
 
-/// <summary>The jobs of the program, one a test, through DisplayDemo as it is built.</summary>
-public class JobTests : IDisposable
+/// <summary>What the program does, one test each, through DisplayDemo as it is built.</summary>
+public class DisplayDemoTests : IDisposable
 {
     readonly DisplayDemo.DisplayDemo form = new DisplayDemo.DisplayDemo();
 
-    public JobTests() => form.Show();
+    public DisplayDemoTests() => form.Show();
 
     public void Dispose() => form.Dispose();
 
@@ -24,7 +24,7 @@ public class JobTests : IDisposable
     Display D(string field) => F<Display>(field);
 
     [Fact]
-    public void Job1_StartShowsTheSplashThenFourTabsAndCloseEnds()
+    public void StartShowsTheSplashThenFourTabsAndCloseEnds()
     {
         Func<string, object> field = name => typeof(DisplayDemo.DisplayDemo).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         bool splashShown = false;
@@ -60,7 +60,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job2_TheStandardDisplayShowsTheLiveNoiseChannel()
+    public void TheStandardDisplayShowsTheLiveNoiseChannel()
     {
         string first = D("displayStandard").Text;
         Ui.Pump(300);
@@ -71,7 +71,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job3_EachOptionSetsItsValueAndLooksDifferent()
+    public void EachOptionSetsItsValueAndLooksDifferent()
     {
         Display display = D("displayStandard");
         display.Disconnect();
@@ -104,7 +104,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job4_PropertyChangesMoveTheOptionsAndANewSourceReconnects()
+    public void PropertyChangesMoveTheOptionsAndANewSourceReconnects()
     {
         Display display = D("displayStandard");
         Ui.Click(form, "CmdShowProperties_Click");
@@ -122,7 +122,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job5_InformationShowsAndHidesTheHelpPagesAndTheCaptionsFollow()
+    public void InformationShowsAndHidesTheHelpPagesAndTheCaptionsFollow()
     {
         string[] buttons = { "cmdShowDisplayInfo", "CmdShowConnectionInfo", "CmdShowDragDropInfo" };
         Ui.Click(form, "CmdShowStdDisplayInfo_Click");
@@ -152,7 +152,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job6_ANumberTypedIntoEitherInputShowsOnAllThree()
+    public void ANumberTypedIntoEitherInputShowsOnAllThree()
     {
         Display input = D("displayInput"), output = D("displayOutput"), channel = D("displayInputChannel");
         Ui.Type(input, "12.5\r");
@@ -167,7 +167,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job7_ViewCodeShowsTheConnectionCode()
+    public void ViewCodeShowsTheConnectionCode()
     {
         string title = null, page = null;
         EventHandler idle = null;
@@ -189,7 +189,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job8_ARowDraggedOntoTheDisplayShowsItsChannel()
+    public void ARowDraggedOntoTheDisplayShowsItsChannel()
     {
         ListView list = F<ListView>("listViewChannels");
         F<TabControl>("tabControl").SelectedIndex = 2;
@@ -222,7 +222,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job9_ThePanelShowsLiveChannelsAtAFixedSizeAndStopsWhenLeft()
+    public void ThePanelShowsLiveChannelsAtAFixedSizeAndStopsWhenLeft()
     {
         string[] panel = { "displayEngineSpeed", "displayOilPressure", "displayRoomTemperature", "displayCurrent", "displayVolts", "displayFuelFlow", "displayTime", "displayUserName" };
         TabControl tabs = F<TabControl>("tabControl");
@@ -246,7 +246,7 @@ public class JobTests : IDisposable
     }
 
     [Fact]
-    public void Job10_TheTabsCloseButtonAndInformationAreaFollowTheFormsSize()
+    public void TheTabsCloseButtonAndInformationAreaFollowTheFormsSize()
     {
         TabControl tabs = F<TabControl>("tabControl");
         Button close = F<Button>("cmdClose");
