@@ -19,9 +19,9 @@ public class DisplayDemoTests : IDisposable
 
     public void Dispose() => form.Dispose();
 
-    T F<T>(string field) => Ui.Get<T>(form, field);
+    T Field<T>(string field) => Ui.Get<T>(form, field);
 
-    Display D(string field) => F<Display>(field);
+    Display DisplayField(string field) => Field<Display>(field);
 
     [Fact]
     public void StartShowsTheSplashThenFourTabsAndCloseEnds()
@@ -62,9 +62,9 @@ public class DisplayDemoTests : IDisposable
     [Fact]
     public void TheStandardDisplayShowsTheLiveNoiseChannel()
     {
-        string first = D("displayStandard").Text;
+        string first = DisplayField("displayStandard").Text;
         Ui.Pump(300);
-        string text = D("displayStandard").Text;
+        string text = DisplayField("displayStandard").Text;
         Assert.NotEqual(first, text);
         Assert.InRange(double.Parse(text), 0, 3);
         Assert.Equal(double.Parse(text).ToString("N4"), text);
@@ -73,13 +73,13 @@ public class DisplayDemoTests : IDisposable
     [Fact]
     public void EachOptionSetsItsValueAndLooksDifferent()
     {
-        Display display = D("displayStandard");
+        Display display = DisplayField("displayStandard");
         display.Disconnect();
         display.Text = "1.2345";
         var groups = new Dictionary<string, string> { ["groupBox1"] = "Shape", ["groupBox2"] = "BorderStyle", ["groupBox4"] = "TextAlign", ["groupBox6"] = "UpdateSpeed", ["groupBox3"] = "Orientation" };
         foreach (var group in groups)
         {
-            RadioButton[] options = F<GroupBox>(group.Key).Controls.Cast<RadioButton>().ToArray();
+            RadioButton[] options = Field<GroupBox>(group.Key).Controls.Cast<RadioButton>().ToArray();
             var looks = new HashSet<string>();
             foreach (RadioButton option in options)
             {
@@ -106,16 +106,16 @@ public class DisplayDemoTests : IDisposable
     [Fact]
     public void PropertyChangesMoveTheOptionsAndANewSourceReconnects()
     {
-        Display display = D("displayStandard");
+        Display display = DisplayField("displayStandard");
         Ui.Click(form, "CmdShowProperties_Click");
-        Assert.True(F<GroupBox>("groupDisplayProperties").Visible);
-        Assert.Same(display, F<PropertyGrid>("propertyDisplay").SelectedObject);
+        Assert.True(Field<GroupBox>("groupDisplayProperties").Visible);
+        Assert.Same(display, Field<PropertyGrid>("propertyDisplay").SelectedObject);
         PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(display);
         properties["Orientation"].SetValue(display, TextOrientations.Down);
         properties["UpdateSpeed"].SetValue(display, UpdateSpeeds.Slow);
         properties["Source"].SetValue(display, "Volts");
-        Assert.True(F<RadioButton>("optDownOrientation").Checked);
-        Assert.True(F<RadioButton>("optSlowUpdateSpeed").Checked);
+        Assert.True(Field<RadioButton>("optDownOrientation").Checked);
+        Assert.True(Field<RadioButton>("optSlowUpdateSpeed").Checked);
         Assert.Equal("Volts", display.SourceChannel.Name);
         properties["Source"].SetValue(display, "Nothing");
         Assert.Equal("", display.Text);
@@ -126,35 +126,35 @@ public class DisplayDemoTests : IDisposable
     {
         string[] buttons = { "cmdShowDisplayInfo", "CmdShowConnectionInfo", "CmdShowDragDropInfo" };
         Ui.Click(form, "CmdShowStdDisplayInfo_Click");
-        Assert.True(F<GroupBox>("groupDisplayInfo").Visible);
-        Assert.InRange(F<GroupBox>("groupDisplayInfo").Width, 300, F<TabControl>("tabControl").Width - 368);
+        Assert.True(Field<GroupBox>("groupDisplayInfo").Visible);
+        Assert.InRange(Field<GroupBox>("groupDisplayInfo").Width, 300, Field<TabControl>("tabControl").Width - 368);
         ShowsPage("browseDisplayInfo", "StandardDisplayInfo.htm");
         ShowsPage("browseConnectionInfo", "InputDisplayInfo.htm");
         ShowsPage("browseDragDropInfo", "DragDropInfo.htm");
-        Assert.All(buttons, button => Assert.Equal("Information <<", F<Button>(button).Text));
+        Assert.All(buttons, button => Assert.Equal("Information <<", Field<Button>(button).Text));
 
         Ui.Click(form, "CmdShowConnectionInfo_Click");
         Assert.Equal(form.MinimumSize, form.Size);
-        Assert.All(buttons, button => Assert.Equal("Information >>", F<Button>(button).Text));
+        Assert.All(buttons, button => Assert.Equal("Information >>", Field<Button>(button).Text));
 
         Ui.Click(form, "CmdShowProperties_Click");
-        Assert.Equal("Properties <<", F<Button>("cmdShowProperties").Text);
-        Assert.Equal("Information >>", F<Button>("cmdShowDisplayInfo").Text);
+        Assert.Equal("Properties <<", Field<Button>("cmdShowProperties").Text);
+        Assert.Equal("Information >>", Field<Button>("cmdShowDisplayInfo").Text);
         Ui.Click(form, "CmdShowConnectionInfo_Click");
-        Assert.Equal("Properties >>", F<Button>("cmdShowProperties").Text);
+        Assert.Equal("Properties >>", Field<Button>("cmdShowProperties").Text);
     }
 
     // The test host's startup folder holds no pages, so the browser names the page it was sent to; the pages ship beside the program.
     void ShowsPage(string browser, string page)
     {
-        Assert.EndsWith(page, F<Control>(browser).Text);
+        Assert.EndsWith(page, Field<Control>(browser).Text);
         Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, page)), page);
     }
 
     [Fact]
     public void ANumberTypedIntoEitherInputShowsOnAllThree()
     {
-        Display input = D("displayInput"), output = D("displayOutput"), channel = D("displayInputChannel");
+        Display input = DisplayField("displayInput"), output = DisplayField("displayOutput"), channel = DisplayField("displayInputChannel");
         Ui.Type(input, "12.5\r");
         Ui.Pump(300);
         Assert.Equal(12.5.ToString("N2"), output.Text);
@@ -191,8 +191,8 @@ public class DisplayDemoTests : IDisposable
     [Fact]
     public void ARowDraggedOntoTheDisplayShowsItsChannel()
     {
-        ListView list = F<ListView>("listViewChannels");
-        F<TabControl>("tabControl").SelectedIndex = 2;
+        ListView list = Field<ListView>("listViewChannels");
+        Field<TabControl>("tabControl").SelectedIndex = 2;
         Ui.Pump(100);
         Assert.Equal(8, list.Items.Count);
         Rectangle time = list.Items[7].Bounds;
@@ -201,13 +201,13 @@ public class DisplayDemoTests : IDisposable
         Assert.Equal("", dragged(time.Bottom + 5));
 
         Assert.Equal(DragDropEffects.Move, Drop("Volts"));
-        Assert.Equal("Volts", D("displayDragDrop").SourceChannel.Name);
-        Assert.Equal("V", F<Label>("lblDragDropUnits").Text);
+        Assert.Equal("Volts", DisplayField("displayDragDrop").SourceChannel.Name);
+        Assert.Equal("V", Field<Label>("lblDragDropUnits").Text);
         Assert.Equal(DragDropEffects.Move, Drop("Time"));
-        Assert.Equal("Current Time", F<Label>("lblDragDropDesc").Text);
-        Assert.Equal("", F<Label>("lblDragDropUnits").Text);
+        Assert.Equal("Current Time", Field<Label>("lblDragDropDesc").Text);
+        Assert.Equal("", Field<Label>("lblDragDropUnits").Text);
         Assert.Equal(DragDropEffects.None, Drop(""));
-        Assert.Equal("Time", D("displayDragDrop").SourceChannel.Name);
+        Assert.Equal("Time", DisplayField("displayDragDrop").SourceChannel.Name);
     }
 
     DragDropEffects Drop(string data)
@@ -225,38 +225,38 @@ public class DisplayDemoTests : IDisposable
     public void ThePanelShowsLiveChannelsAtAFixedSizeAndStopsWhenLeft()
     {
         string[] panel = { "displayEngineSpeed", "displayOilPressure", "displayRoomTemperature", "displayCurrent", "displayVolts", "displayFuelFlow", "displayTime", "displayUserName" };
-        TabControl tabs = F<TabControl>("tabControl");
+        TabControl tabs = Field<TabControl>("tabControl");
         Size before = form.Size;
-        tabs.SelectedTab = F<TabPage>("tabPanel");
+        tabs.SelectedTab = Field<TabPage>("tabPanel");
         Ui.Click(form, "timerUserName_Tick");
-        Ui.Type(D("displayFuelFlowSetpoint"), "50\r");
+        Ui.Type(DisplayField("displayFuelFlowSetpoint"), "50\r");
         Ui.Pump(300);
         Assert.InRange(form.Width, 755, 760);
         Assert.InRange(form.Height, 475, 480);
         Assert.Equal(FormBorderStyle.FixedSingle, form.FormBorderStyle);
-        Assert.All(panel, display => Assert.NotEqual("", D(display).Text));
-        Assert.InRange(double.Parse(D("displayFuelFlow").Text), 50, 53);
+        Assert.All(panel, display => Assert.NotEqual("", DisplayField(display).Text));
+        Assert.InRange(double.Parse(DisplayField("displayFuelFlow").Text), 50, 53);
 
         tabs.SelectedIndex = 0;
         Assert.Equal(before, form.Size);
         Assert.Equal(FormBorderStyle.Sizable, form.FormBorderStyle);
-        string engineSpeed = D("displayEngineSpeed").Text;
+        string engineSpeed = DisplayField("displayEngineSpeed").Text;
         Ui.Pump(300);
-        Assert.Equal(engineSpeed, D("displayEngineSpeed").Text);
+        Assert.Equal(engineSpeed, DisplayField("displayEngineSpeed").Text);
     }
 
     [Fact]
     public void TheTabsCloseButtonAndInformationAreaFollowTheFormsSize()
     {
-        TabControl tabs = F<TabControl>("tabControl");
-        Button close = F<Button>("cmdClose");
+        TabControl tabs = Field<TabControl>("tabControl");
+        Button close = Field<Button>("cmdClose");
         form.Height = 700;
         Assert.Equal(form.MinimumSize.Height, form.Height);
         Ui.Click(form, "CmdShowStdDisplayInfo_Click");
         form.Size = new Size(900, 600);
         Assert.Equal(new Size(875, 600 - 55 - close.Height), tabs.Size);
         Assert.Equal(new Point(tabs.Right - close.Width, tabs.Bottom + 10), close.Location);
-        Assert.Equal(875 - 368 - 15, F<GroupBox>("groupDisplayInfo").Width);
-        Assert.Equal(F<GroupBox>("groupDisplayInfo").Bounds, F<GroupBox>("groupDragDropInfo").Bounds);
+        Assert.Equal(875 - 368 - 15, Field<GroupBox>("groupDisplayInfo").Width);
+        Assert.Equal(Field<GroupBox>("groupDisplayInfo").Bounds, Field<GroupBox>("groupDragDropInfo").Bounds);
     }
 }
